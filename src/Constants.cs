@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Constants {
+
+	public const bool DEBUG_VERBOUS = true;
+
+}

@@ -1,0 +1,188 @@
+/// <summary>
+/// End-of-run summary: lays out the panels by screen scale, then reveals the score, the detail
+/// lines and any unlocked achievements one step at a time.
+/// </summary>
+public class EndGameGui : BaseGui {
+    private const float SCORE_ANIMATION_DURATION = 0.5f;
+    private const float DETAILS_DELAY = 0.3f;
+    public GUIQuadObj summaryHeader2;
+    public GUIQuadObj[] summaryContent;
+    public GUIQuadObj summaryQuitButton;
+    public GUIQuadObj summaryRetryButton;
+    public GUIQuadObj[] summaryAchievements;
+    public GUIQuadObj summarySimulationComplete;
+    public EndGameText gameText;
+    private static UnityEngine.AudioClip counterSound;
+    private static UnityEngine.AudioClip lineSound;
+    private bool didStart;
+    public EndGameGui() {
+    }
+    /// <summary>
+    /// Tears down the per-run singletons when the summary scene is left, so the next scene starts
+    /// with fresh state.
+    /// </summary>
+    private void OnDestroy() {
+        ActionManager.DestroyActionManager();
+        GameContext.DestroyContext();
+        GameData.Destroy();
+    }
+    protected override void CustomAwake() {
+        base.CustomAwake();
+        if ((UnityEngine.Object)counterSound == (UnityEngine.Object)null) {
+            counterSound = (UnityEngine.AudioClip)(object)UnityEngine.Resources.Load("ScoreCounter");
+        }
+        if ((UnityEngine.Object)lineSound == (UnityEngine.Object)null) {
+            lineSound = (UnityEngine.AudioClip)(object)UnityEngine.Resources.Load("ScoreClick");
+        }
+        UnityEngine.Debug.Log((object)"Creating End Game GUI");
+        summarySimulationComplete.mScale = ScaleVector;
+        // Each panel's location is its centre, so half the height is added to put its top edge at
+        // the top limit.
+        summarySimulationComplete.mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, UpperLimit + summarySimulationComplete.mHeight * 0.5f);
+        summaryHeader2.mScale = ScaleVector;
+        summaryHeader2.mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, (212f + summaryHeader2.mHeight * 0.5f) * Scale);
+        summaryContent[0].mScale = ScaleVector;
+        // Stacks each content panel directly under the one above: the previous centre plus half
+        // its height plus half the new panel's height, all scaled.
+        summaryContent[0].mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, summaryHeader2.mLocation.y + summaryHeader2.mHeight * 0.5f * Scale + summaryContent[0].mHeight * 0.5f * Scale);
+        for (int i = 1; i < summaryContent.Length; i++) {
+            summaryContent[i].mScale = ScaleVector;
+            summaryContent[i].mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, summaryContent[i - 1].mLocation.y + summaryContent[i - 1].mHeight * 0.5f * Scale + summaryContent[i].mHeight * 0.5f * Scale);
+        }
+        summaryQuitButton.mScale = ScaleVector;
+        // The buttons sit 96 scaled pixels below the centre of the last content panel. Quit is 132
+        // from the left edge, and Retry is 132 in from the right limit.
+        summaryQuitButton.mLocation = new UnityEngine.Vector2(132f * Scale, summaryContent[summaryContent.Length - 1].mLocation.y + 96f * Scale);
+        summaryRetryButton.mScale = ScaleVector;
+        summaryRetryButton.mLocation = new UnityEngine.Vector2(RightLimit - 132f * Scale, summaryQuitButton.mLocation.y);
+        // Achievement icons start hidden; the animation reveals only as many as there are unlocks.
+        foreach (GUIQuadObj achievementQuad in summaryAchievements) {
+            achievementQuad.mScale = ScaleVector;
+            achievementQuad.mVisible = false;
+        }
+        // Five icons in a row centred on index 2, each placed one scaled width from its neighbour.
+        // The array needs at least five entries.
+        summaryAchievements[2].mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, summaryHeader2.mLocation.y + 480f * Scale);
+        summaryAchievements[1].mLocation = new UnityEngine.Vector2(summaryAchievements[2].mLocation.x - summaryAchievements[1].mWidth * Scale, summaryAchievements[2].mLocation.y);
+        summaryAchievements[0].mLocation = new UnityEngine.Vector2(summaryAchievements[1].mLocation.x - summaryAchievements[0].mWidth * Scale, summaryAchievements[2].mLocation.y);
+        summaryAchievements[3].mLocation = new UnityEngine.Vector2(summaryAchievements[2].mLocation.x + summaryAchievements[3].mWidth * Scale, summaryAchievements[2].mLocation.y);
+        summaryAchievements[4].mLocation = new UnityEngine.Vector2(summaryAchievements[3].mLocation.x + summaryAchievements[4].mWidth * Scale, summaryAchievements[2].mLocation.y);
+    }
+    protected override void CustomUpdate() {
+        base.CustomUpdate();
+        // The animation is started from the first update rather than in Awake, so EndGameText's
+        // Start has already created the text objects.
+        if (!didStart) {
+            didStart = true;
+            base.StartCoroutine("ShowStatisticsAnimation");
+        }
+        // Android back (Escape) acts as Retry and Menu acts as Quit, matching the on-screen
+        // buttons, including the high-score detour.
+        if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android) {
+            if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Escape) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Menu)) {
+                if (GameData.Current.HasJustImprovedHighScore) {
+                    // Records whether the player chose to restart, so the high-score scene can
+                    // continue to the right place afterwards.
+                    GameData.SummaryDidRestart = UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Escape);
+                    UnityEngine.Application.LoadLevel("HighScoreScene");
+                } else if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Escape)) {
+                    UnityEngine.Application.LoadLevel("GameScene");
+                } else if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Menu)) {
+                    UnityEngine.Application.LoadLevel("MainMenuScene");
+                }
+            }
+        }
+    }
+    private System.Collections.IEnumerator ShowStatisticsAnimation() {
+        gameText.txtSummaryScore.Enabled = true;
+        gameText.txtLevel.Enabled = true;
+        gameText.txtSummaryLeft.Enabled = true;
+        gameText.txtSummaryRight.Enabled = true;
+        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        AudioManager.PlayClip(counterSound);
+        float ttl = 0f;
+        int score = GameContext.Current.TotalScore;
+        // Counts the score up from 0 over 0.5 seconds. For example, at ttl 0.25 with a score of
+        // 1000 it shows 000500, and Min caps the last frame at the full score.
+        while (ttl < 0.5f) {
+            // Waiting for one frame's deltaTime is roughly a frame, and ttl adds up the real
+            // elapsed time.
+            yield return new UnityEngine.WaitForSeconds(UnityEngine.Time.deltaTime);
+            ttl += UnityEngine.Time.deltaTime;
+            gameText.txtSummaryScore.Text = string.Format("SCORE: {0:000000}", UnityEngine.Mathf.Min(ttl, 0.5f) * score / 0.5f);
+        }
+        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        int time = UnityEngine.Mathf.RoundToInt(GameContext.Current.gameDuration);
+        string text1 = "simulation time:";
+        string text2 = GameData.FormatTime(time);
+        gameText.txtSummaryLeft.Text = text1;
+        gameText.txtSummaryRight.Text = text2;
+        PlaySound();
+        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        // Each step appends one label and its value to the left and right columns, and both keep
+        // the same line breaks so they stay lined up.
+        text1 += string.Format("\n\n{0} m covered:", UnityEngine.Mathf.RoundToInt((float)GameContext.Current.Distance));
+        text2 = text2 + "\n\n" + GameContext.Current.DistanceTraveledScore;
+        gameText.txtSummaryLeft.Text = text1;
+        gameText.txtSummaryRight.Text = text2;
+        PlaySound();
+        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        text1 += string.Format("\n{0} protons collected:", GameContext.Current.ProtonsCollected);
+        text2 = text2 + "\n" + GameContext.Current.GetProtonsScore();
+        gameText.txtSummaryLeft.Text = text1;
+        gameText.txtSummaryRight.Text = text2;
+        PlaySound();
+        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        text1 += string.Format("\n{0} atoms collected:", GameContext.Current.AtomsCollected);
+        text2 = text2 + "\n" + GameContext.Current.GetAtomsScore();
+        gameText.txtSummaryLeft.Text = text1;
+        gameText.txtSummaryRight.Text = text2;
+        PlaySound();
+        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        text1 += string.Format("\n{0} power-ups collected:", GameContext.Current.PowerupsCollected);
+        text2 = text2 + "\n" + GameContext.Current.GetPowerupScore();
+        gameText.txtSummaryLeft.Text = text1;
+        gameText.txtSummaryRight.Text = text2;
+        PlaySound();
+        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        text1 += string.Format("\n{0} accelerators passed:", GameContext.Current.AcceleratorsUsed);
+        text2 = text2 + "\n" + GameContext.Current.GetAcceleratorScore();
+        gameText.txtSummaryLeft.Text = text1;
+        gameText.txtSummaryRight.Text = text2;
+        PlaySound();
+        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        text1 += string.Format("\n{0}% level multiplier:", GameData.Current.GetPlayerScoreModifierAsInt());
+        text2 = text2 + "\n" + GameContext.Current.MultiplierScore;
+        gameText.txtSummaryLeft.Text = text1;
+        gameText.txtSummaryRight.Text = text2;
+        PlaySound();
+        if (GameContext.Current.collectedAchievements.Count > 0) {
+            yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+            gameText.txtSummaryAchievements.Enabled = true;
+            // Each unlocked achievement raised the level by one, so the count is subtracted to get
+            // the level before this run, then stepped back up once per icon shown.
+            int oldLevel = GameData.Current.GetPlayerLevel() - GameContext.Current.collectedAchievements.Count;
+            // There are only five icon slots, so extra achievements get no icon and don't advance
+            // the displayed level.
+            int count = UnityEngine.Mathf.Min(5, GameContext.Current.collectedAchievements.Count);
+            int i = 0;
+            while (i < count) {
+                yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+                GUIQuadObj o = summaryAchievements[i];
+                AchievementType t = (AchievementType)(int)GameContext.Current.collectedAchievements[i];
+                Achievement ach = AchievementManager.GetAchievement(t);
+                o.Visible = true;
+                o.UV = ach.IconPosition;
+                GUITextObj levelText = gameText.txtLevel;
+                string levelFormat = "level: {0:00}";
+                int newLevel;
+                oldLevel = newLevel = oldLevel + 1;
+                levelText.Text = string.Format(levelFormat, newLevel);
+                i++;
+            }
+        }
+    }
+    private void PlaySound() {
+        AudioManager.PlayClip(lineSound);
+    }
+}
