@@ -60,6 +60,12 @@ public abstract class GameTest
         return obstacle;
     }
 
+    /// <summary>Moves the bike's collider far below, so that the bike rides through everything.</summary>
+    protected static void Ghost()
+    {
+        Bike.GetComponent<BoxCollider>().center = new Vector3(0, -1000, 0);
+    }
+
     /// <summary>A seed that makes the next Random.Range(0, 3) give the roll.</summary>
     protected static void SeedRoll(int roll)
     {
