@@ -60,7 +60,7 @@ namespace UnityEngine
         public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Euler(eulerAngles); }
         public void Translate(Vector3 translation) { position += Turn(rotation, translation); }
         public Vector3 TransformPoint(Vector3 point) { return position + Turn(rotation, point); }
-        public Vector3 InverseTransformPoint(Vector3 point) { return Turn(Q.Inverse(rotation), point - position); }
+        internal Vector3 InverseTransformPoint(Vector3 point) { return Turn(Q.Inverse(rotation), point - position); }
         public void LookAt(Transform target) { LookAt(target.position); }
 
         /// <summary>Turns +Z toward the point, keeping +Y up.</summary>
@@ -191,7 +191,7 @@ namespace UnityEngine
 
     public class ParticleEmitter : Component
     {
-        public int emitted;
+        int emitted;
         public void Emit(int count) { emitted += count; }
     }
 
@@ -203,7 +203,7 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        public bool isPlaying;
+        public bool isPlaying { get; private set; }
 
         public AnimationState this[string name] { get { AnimationState s; states.TryGetValue(name, out s); return s; } }
 

@@ -282,5 +282,7 @@ public class JobTests : GameTest
         Assert.Equal(highScore, GameData.Current.HighScore);
         Assert.Equal(1, GameData.Current.GamesFinished);
         Assert.Equal(highScore.ToString(), Find<StatisticsText>().Details2Text.Text.Split('\n')[0]);
+        File.Delete(prefs);
+        File.Delete(commands);
     }
 }
