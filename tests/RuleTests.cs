@@ -220,7 +220,11 @@ public class BikeTests : GameTest
         Ghost();
         SeedRoll(1);
         Bike.Powerup();
-        Run("wait 14.9");
+        Transform proton = GameContext.Current.CollectibleCache.GetFirstItem();
+        proton.position = Bike.body.position + new Vector3(5, 0, 10);
+        Run("wait 0.1");
+        Assert.True(proton.position.x < 4.5f);
+        Run("wait 14.8");
         Assert.True(GameContext.Current.PowerupMagnet);
         Run("wait 0.2");
         Assert.False(GameContext.Current.PowerupMagnet);
