@@ -68,8 +68,6 @@ public static class Scenes
         quad.mHeight = height;
         quad.mLocation = new Vector2(x, y);
         quad.mDepth = depth;
-        quad.mCollider = GUIQuadObj.ColliderType.eColliderRect;
-        quad.mColliderSize = new Vector2(width * 0.5f, height * 0.5f);
         return quad;
     }
 
