@@ -27,6 +27,20 @@ public class Player
         if (Engine.SceneName != scene) Console.WriteLine("-- scene " + (scene = Engine.SceneName));
     }
 
+    /// <summary>The screen point of words 1 and 2, y given from the top.</summary>
+    static Vector2 Point(string[] words) { return new Vector2(Number(words[1]), UnityEngine.Screen.height - Number(words[2])); }
+
+    /// <summary>One frame of a touch in the phase at the point: the mouse on other platforms.</summary>
+    void Touching(Vector2 point, TouchPhase phase)
+    {
+        if (Touchscreen) Input.touches = new[] { new Touch { phase = phase, position = point } };
+        else Input.mousePosition = point;
+        Input.MouseHeld = !Touchscreen && phase != TouchPhase.Ended;
+        Input.MousePressed = !Touchscreen && phase == TouchPhase.Began;
+        Input.MouseReleased = !Touchscreen && phase == TouchPhase.Ended;
+        Frames(1);
+    }
+
     static int FramesIn(string seconds) { return (int)Math.Round(Number(seconds) / Engine.FixedStep); }
 
     /// <summary>Runs one command; false when it is quit.</summary>
@@ -39,6 +53,12 @@ public class Player
             case "wait":
                 Frames(FramesIn(words[1]));
                 break;
+            case "hold" when words.Length == 4:
+                Vector2 at = Point(words);
+                Touching(at, TouchPhase.Began);
+                for (int i = FramesIn(words[3]); i > 1; i--) Touching(at, TouchPhase.Stationary);
+                Touching(at, TouchPhase.Ended);
+                break;
             case "hold":
             case "press":
                 KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1]);
@@ -49,15 +69,8 @@ public class Player
                 Frames(1);
                 break;
             case "tap":
-                Vector2 point = new Vector2(Number(words[1]), UnityEngine.Screen.height - Number(words[2]));
-                foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
-                {
-                    if (Touchscreen) Input.touches = new[] { new Touch { phase = phase, position = point } };
-                    else Input.mousePosition = point;
-                    Input.MouseHeld = Input.MousePressed = !Touchscreen && phase == TouchPhase.Began;
-                    Input.MouseReleased = !Touchscreen && phase == TouchPhase.Ended;
-                    Frames(1);
-                }
+                Touching(Point(words), TouchPhase.Began);
+                Touching(Point(words), TouchPhase.Ended);
                 break;
             case "tilt":
                 Input.acceleration = new Vector3(Number(words[1]), Number(words[2]), Number(words[3]));
@@ -74,10 +87,16 @@ public class Player
         return true;
     }
 
-    /// <summary>The scene's name, its enabled texts, visible quads and playing sounds.</summary>
+    /// <summary>
+    /// The scene's name, the player's position and forward speed, its enabled texts, visible quads
+    /// and playing sounds, and the clips played at a point since the last print.
+    /// </summary>
     static void Print()
     {
         Console.WriteLine("scene " + Engine.SceneName);
+        foreach (GameObject player in GameObject.FindGameObjectsWithTag("Player"))
+            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "player at ({0:F4}, {1:F4}, {2:F4}) speed {3:F2}",
+                player.transform.position.x, player.transform.position.y, player.transform.position.z, player.GetComponent<Rigidbody>().velocity.z));
         foreach (GUIManager manager in UnityEngine.Object.FindSceneObjectsOfType(typeof(GUIManager)))
             foreach (GUITextObj text in manager.ptrTextMgr.Texts)
                 if (text.Enabled) Console.WriteLine("text \"" + text.Text.Replace("\n", "|") + "\" at " + text.Location);
@@ -87,5 +106,8 @@ public class Player
             Console.WriteLine("text \"" + text.text + "\"");
         foreach (AudioSource source in UnityEngine.Object.FindSceneObjectsOfType(typeof(AudioSource)))
             if (source.isPlaying) Console.WriteLine("sound " + source.clip.name);
+        foreach (AudioClip clip in AudioSource.Played)
+            Console.WriteLine("played " + clip.name);
+        AudioSource.Played.Clear();
     }
 }

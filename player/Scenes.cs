@@ -116,7 +116,7 @@ public static class Scenes
         Button(gui.transform, "Play", 320, 400, "LoadingScene");
         Button(gui.transform, "Statistics", 320, 520, "StatisticsScene");
         Button(gui.transform, "Upgrade", 320, 640, "UpgradeScene");
-        Quad(gui.transform, "Web", 192, 96, 160, 800, 1).gameObject.AddComponent<OpenUrl>().URL = "http://www.example.com/nightride";
+        Quad(gui.transform, "Web", 192, 96, 160, 800, 1).gameObject.AddComponent<OpenUrl>().URL = "http://www.example.com/";
         Quad(gui.transform, "Facebook", 192, 96, 480, 800, 1).gameObject.AddComponent<FacebookButton>();
         GameObject music = Obj("MusicManager", null);
         music.AddComponent<AudioSource>();

@@ -35,7 +35,7 @@ public class JobTests : GameTest
     {
         Load("MainMenuScene");
         Run("tap 160 800");
-        Assert.True(Logged("OpenURL: http://www.example.com/nightride"));
+        Assert.True(Logged("OpenURL: http://www.example.com/"));
     }
 
     [Fact]
@@ -104,6 +104,9 @@ public class JobTests : GameTest
         Application.platform = RuntimePlatform.Android;
         Run("tilt 0 0.6 0", "wait 0.2", "tilt 0 0 0", "wait 1");
         Assert.Equal(GameSettings.CENTERS[1], Bike.body.position.x);
+        Assert.True(Bike.body.velocity.z < 30);
+        Run("hold 320 700 1.5");
+        Assert.True(Bike.body.velocity.z > 40);
     }
 
     [Fact]
