@@ -319,7 +319,7 @@ public class GameGui : BaseGui
 	
     /// <summary>
     /// Same layout as ConfigureAchievements but through the property setters, rerun each time the
-    /// menu opens.
+    /// menu opens, with the mission texts and the level.
     /// </summary>
     private void ConfigureAchievements2()
     {
@@ -344,7 +344,9 @@ public class GameGui : BaseGui
 
             menuMissionStars[i].Location = menuMissionIcons[i].mLocation + (STAR_OFFSET * Scale);
             menuMissionStars[i].Visible = ach.IsGlobal;
+            gameText.txtPausedAchievementsText[i].Text = string.Format(ach.Description, ach.Value);
         }
+        gameText.txtPausedLevel.Text = string.Format("level: {0:00}", GameData.Current.GetPlayerLevel());
     }
 
 	private void AwakeAchievements()
@@ -644,7 +646,8 @@ public class GameGui : BaseGui
 		
 		pause.Enabled = !state;
 
-        // Mission icons are recomputed on each open so they reflect the current achievements.
+        // Mission icons, texts and the level are recomputed on each open so they reflect the
+        // current achievements.
         if (state) ConfigureAchievements2();
     }
 }

@@ -34,6 +34,13 @@ public class GameManager : MonoBehaviour {
 
 	void OnDestroy() {
 		print ("Script was destroyed");
+		// Leaving while paused is the pause menu's Retry or Quit: the ride's state goes, as it
+		// does when the summary is left. A crash's way to the summary keeps it for the summary.
+		if (Time.timeScale == 0) {
+			ActionManager.DestroyActionManager();
+			GameContext.DestroyContext();
+			GameData.Destroy();
+		}
 	}
 
 	private IEnumerator CheckAchievements() {

@@ -137,6 +137,33 @@ public class GuiTests : GameTest
     }
 
     [Fact]
+    public void ThePauseMenuShowsTheNextMissionsAndTheLevelAfterATierUnlocks()
+    {
+        Load("GameScene");
+        for (int i = 0; i < 50; i++) ActionManager.Current.CollectProton();
+        Run("wait 0.5", "tap 560 144");
+        GameText text = GameContext.Current.GameText;
+        Assert.Equal("collect 150 protons\nin one game", text.txtPausedAchievementsText[0].Text);
+        Assert.Equal("collect 5 atoms\nin one game", text.txtPausedAchievementsText[2].Text);
+        Assert.Equal("level: 01", text.txtPausedLevel.Text);
+    }
+
+    [Fact]
+    public void RetryFromThePauseMenuStartsARideFromZeroAlsoAfterACrash()
+    {
+        Load("GameScene");
+        ActionManager.Current.CollectProton();
+        Run("wait 1", "tap 560 144", "tap 320 850", "wait 1");
+        Assert.Equal(0, GameContext.Current.ProtonsCollected);
+        Assert.InRange(GameContext.Current.gameDuration, 0.9f, 1.1f);
+        Ahead(ObstacleType.PermanentEW, 10);
+        Run("wait 1", "tap 560 144", "tap 320 850", "wait 1");
+        Assert.Equal(GameStage.Playing, GameContext.Current.GameStage);
+        Assert.InRange(Bike.Distance, 10, 40);
+        Assert.InRange(GameContext.Current.gameDuration, 0.9f, 1.1f);
+    }
+
+    [Fact]
     public void ABetaBuildAfterItsDateStaysOnTheSplash()
     {
         GameSettings.IS_BETA_VERSION = true;
