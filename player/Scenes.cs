@@ -347,12 +347,6 @@ public static class Scenes
     {
         GameObject street = new GameObject(name);
         street.AddComponent<StreetControl>();
-        foreach (int side in new[] { -1, 1 })
-        {
-            GameObject wall = Obj(side < 0 ? "WallLeft" : "WallRight", street.transform, side * 14.5f, 0, 0);
-            Box(wall, new Vector3(0, 1, 0), new Vector3(1, 2, 72));
-            wall.AddComponent<StreetWallTrigger>().IsLeftWall = side < 0;
-        }
         return street.transform;
     }
 
@@ -401,16 +395,27 @@ public static class Scenes
         return atom.transform;
     }
 
+    /// <summary>
+    /// A solid wall along a lane edge: its front end kills, reaching a little in front of it, and
+    /// its two faces block steering into it.
+    /// </summary>
     static Transform StreetWall(string name, int rows)
     {
+        float x = GameSettings.EDGES[2], length = 6 * rows;
         GameObject root = new GameObject(name);
-        Box(root, new Vector3(GameSettings.EDGES[2], 1, 3 * rows), new Vector3(1, 2, 6 * rows), false);
+        Box(root, new Vector3(x, 1, length / 2), new Vector3(1, 2, length), false);
         StreetWallControl control = root.AddComponent<StreetWallControl>();
         control.wallMesh = Part("WallMesh", root.transform).transform;
-        GameObject trigger = Obj("WallCollider", root.transform);
-        Box(trigger, new Vector3(GameSettings.EDGES[2], 1, 3 * rows), new Vector3(1, 2, 6 * rows));
-        control.wallCollider = trigger.AddComponent<StreetWallCollider>();
+        GameObject front = Obj("WallCollider", root.transform);
+        Box(front, new Vector3(x, 1, -0.5f), new Vector3(1, 2, 2));
+        control.wallCollider = front.AddComponent<StreetWallCollider>();
         control.wallCollider.wallControl = control;
+        foreach (int side in new[] { -1, 1 })
+        {
+            GameObject face = Obj(side < 0 ? "FaceLeft" : "FaceRight", root.transform);
+            Box(face, new Vector3(x + side * 0.5f, 1, length / 2), new Vector3(0.5f, 2, length));
+            face.AddComponent<StreetWallTrigger>().IsLeftWall = side < 0;
+        }
         return root.transform;
     }
 

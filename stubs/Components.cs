@@ -133,22 +133,54 @@ namespace UnityEngine
             }
         }
 
-        internal virtual bool Overlaps(Collider other) { return false; }
+        internal bool Overlaps(Collider other) { Vector3 axis; return Overlap(other, out axis) > 0; }
+
+        /// <summary>
+        /// How deep the two overlap along the axis of least overlap, which points away from the
+        /// other; 0 or less when they are apart.
+        /// </summary>
+        internal virtual float Overlap(Collider other, out Vector3 axis) { axis = Vector3.zero; return 0; }
     }
 
-    /// <summary>A box aligned with the world axes.</summary>
+    /// <summary>A box that turns with its transform.</summary>
     public class BoxCollider : Collider
     {
         public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
 
-        internal override bool Overlaps(Collider other)
+        Vector3[] Axes { get { return new[] { transform.Direction(Vector3.right), transform.Direction(Vector3.up), transform.Direction(Vector3.forward) }; } }
+
+        /// <summary>Half the box's extent along the unit axis.</summary>
+        float Reach(Vector3 axis)
         {
+            Vector3[] a = Axes;
+            return (Math.Abs(Vector3.Dot(a[0], axis)) * size.x + Math.Abs(Vector3.Dot(a[1], axis)) * size.y + Math.Abs(Vector3.Dot(a[2], axis)) * size.z) * 0.5f;
+        }
+
+        /// <summary>Separating axes: the faces of both boxes and the crosses of their edges.</summary>
+        internal override float Overlap(Collider other, out Vector3 axis)
+        {
+            axis = Vector3.zero;
             BoxCollider box = other as BoxCollider;
-            if (box == null) return false;
+            if (box == null) return 0;
             Vector3 d = transform.TransformPoint(center) - box.transform.TransformPoint(box.center);
-            Vector3 reach = (size + box.size) * 0.5f;
-            return Math.Abs(d.x) < reach.x && Math.Abs(d.y) < reach.y && Math.Abs(d.z) < reach.z;
+            if (d.magnitude >= (size.magnitude + box.size.magnitude) * 0.5f) return 0;
+            List<Vector3> axes = new List<Vector3>(Axes);
+            axes.AddRange(box.Axes);
+            foreach (Vector3 a in Axes)
+                foreach (Vector3 b in box.Axes)
+                    axes.Add(new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x));
+            float least = float.MaxValue;
+            foreach (Vector3 candidate in axes)
+            {
+                if (candidate.magnitude < 1e-3f) continue;
+                Vector3 n = candidate.normalized;
+                float depth = Reach(n) + box.Reach(n) - Math.Abs(Vector3.Dot(d, n));
+                if (depth >= least) continue;
+                least = depth;
+                axis = Vector3.Dot(d, n) < 0 ? n * -1 : n;
+            }
+            return least;
         }
     }
 

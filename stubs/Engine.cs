@@ -438,8 +438,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One plain physics step: velocities move bodies, then every active trigger that overlaps
-        /// another active collider, one of the two with a rigidbody on it or a parent, is told so.
+        /// One plain physics step: velocities move bodies; a body's collider that overlaps a solid
+        /// one (not a trigger, with no rigidbody on it or a parent) is moved back out along the
+        /// axis of least overlap, and its velocity into the solid along that axis drops to 0; then
+        /// every active trigger that overlaps another active collider, one of the two with a
+        /// rigidbody on it or a parent, is told so.
         /// </summary>
         static void Physics()
         {
@@ -449,6 +452,16 @@ namespace UnityEngine
             foreach (Collider c in Object.FindSceneObjectsOfType(typeof(Collider)))
                 if (c.gameObject.active) colliders.Add(c);
             List<Collider> movers = colliders.FindAll(c => c.Body != null);
+            foreach (Collider m in movers.FindAll(c => !c.isTrigger))
+                foreach (Collider c in colliders.FindAll(c => !c.isTrigger && c.Body == null))
+                {
+                    Vector3 axis;
+                    float depth = m.Overlap(c, out axis);
+                    if (depth <= 0) continue;
+                    Rigidbody body = m.Body;
+                    body.position += axis * depth;
+                    body.velocity -= axis * Math.Min(0, Vector3.Dot(body.velocity, axis));
+                }
             HashSet<(Collider, Collider)> touchingNow = new HashSet<(Collider, Collider)>();
             foreach (Collider m in movers)
                 foreach (Collider c in colliders)

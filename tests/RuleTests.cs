@@ -225,6 +225,20 @@ public class BikeTests : GameTest
     }
 
     [Fact]
+    public void AStreetWallBlocksSteeringAtItsSideAndKillsAtItsFrontEnd()
+    {
+        Load("GameScene");
+        Run("wait 1");
+        Ahead(ObstacleType.Long10SW, -6);
+        Run("hold LeftArrow 0.1", "wait 0.3");
+        Assert.Equal(GameSettings.EDGES[2] + 0.5f + 0.75f, Bike.body.position.x, 3);
+        Assert.False(Logged("Killed by"));
+        Ahead(ObstacleType.Long3SW, 20).position -= new Vector3(GameSettings.EDGES[2], 0, 0);
+        Run("wait 1");
+        Assert.True(Logged("Killed by: StreetWallCollider"));
+    }
+
+    [Fact]
     public void TheCannonFiresThreeShotsHalfASecondApartAndFadesAndTheMagnetEndsAfter15Seconds()
     {
         Load("GameScene");
