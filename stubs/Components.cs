@@ -150,10 +150,9 @@ namespace UnityEngine
 
         Vector3[] Axes { get { return new[] { transform.Direction(Vector3.right), transform.Direction(Vector3.up), transform.Direction(Vector3.forward) }; } }
 
-        /// <summary>Half the box's extent along the unit axis.</summary>
-        float Reach(Vector3 axis)
+        /// <summary>Half the box's extent along the unit axis, given the box's own axes.</summary>
+        float Reach(Vector3[] a, Vector3 axis)
         {
-            Vector3[] a = Axes;
             return (Math.Abs(Vector3.Dot(a[0], axis)) * size.x + Math.Abs(Vector3.Dot(a[1], axis)) * size.y + Math.Abs(Vector3.Dot(a[2], axis)) * size.z) * 0.5f;
         }
 
@@ -165,17 +164,18 @@ namespace UnityEngine
             if (box == null) return 0;
             Vector3 d = transform.TransformPoint(center) - box.transform.TransformPoint(box.center);
             if (d.magnitude >= (size.magnitude + box.size.magnitude) * 0.5f) return 0;
-            List<Vector3> axes = new List<Vector3>(Axes);
-            axes.AddRange(box.Axes);
-            foreach (Vector3 a in Axes)
-                foreach (Vector3 b in box.Axes)
+            Vector3[] mine = Axes, theirs = box.Axes;
+            List<Vector3> axes = new List<Vector3>(mine);
+            axes.AddRange(theirs);
+            foreach (Vector3 a in mine)
+                foreach (Vector3 b in theirs)
                     axes.Add(new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x));
             float least = float.MaxValue;
             foreach (Vector3 candidate in axes)
             {
                 if (candidate.magnitude < 1e-3f) continue;
                 Vector3 n = candidate.normalized;
-                float depth = Reach(n) + box.Reach(n) - Math.Abs(Vector3.Dot(d, n));
+                float depth = Reach(mine, n) + box.Reach(theirs, n) - Math.Abs(Vector3.Dot(d, n));
                 if (depth >= least) continue;
                 least = depth;
                 axis = Vector3.Dot(d, n) < 0 ? n * -1 : n;

@@ -452,8 +452,9 @@ namespace UnityEngine
             foreach (Collider c in Object.FindSceneObjectsOfType(typeof(Collider)))
                 if (c.gameObject.active) colliders.Add(c);
             List<Collider> movers = colliders.FindAll(c => c.Body != null);
+            List<Collider> solids = colliders.FindAll(c => !c.isTrigger && c.Body == null);
             foreach (Collider m in movers.FindAll(c => !c.isTrigger))
-                foreach (Collider c in colliders.FindAll(c => !c.isTrigger && c.Body == null))
+                foreach (Collider c in solids)
                 {
                     Vector3 axis;
                     float depth = m.Overlap(c, out axis);
