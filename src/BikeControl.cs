@@ -832,7 +832,7 @@ public class BikeControl : MonoBehaviour
             yield return new WaitForSeconds(Time.deltaTime);
             ttl += Time.deltaTime;
             
-            var amount = (ttl*POWERUP_ANIM_DISTANCE2)/POWERUP_ANIM_DURATION;
+            var amount = ((POWERUP_ANIM_DURATION - ttl)*POWERUP_ANIM_DISTANCE2)/POWERUP_ANIM_DURATION;
             foreach (var exp in cannonExplosions)
                 exp.Explode(amount);
             

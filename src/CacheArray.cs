@@ -36,8 +36,8 @@ public class CacheArray : MonoBehaviour {
 	public void KillObject(Transform instance){
 		// "DestroyMe" goes out before Destroy so receivers still run on a live object. Destroy
 		// itself only takes effect at the end of the frame.
-		instance.gameObject.SendMessage("DestroyMe",SendMessageOptions.DontRequireReceiver);
 		if (instance != null) {
+			instance.gameObject.SendMessage("DestroyMe",SendMessageOptions.DontRequireReceiver);
 			if(instance.gameObject != null) {
 				Destroy(instance.gameObject);
 			}

@@ -77,6 +77,7 @@ public class ElectricWall : BaseElectricWall
     
     public override void Disable()
     {
+        StopCoroutine("RandomWait");
         StopCoroutine("Wait");
         StopCoroutine("Enable");
         

@@ -38,7 +38,7 @@ public class EndGameGui : BaseGui {
         summarySimulationComplete.mScale = ScaleVector;
         // Each panel's location is its centre, so half the height is added to put its top edge at
         // the top limit.
-        summarySimulationComplete.mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, UpperLimit + summarySimulationComplete.mHeight * 0.5f);
+        summarySimulationComplete.mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, UpperLimit + summarySimulationComplete.mHeight * 0.5f * Scale);
         summaryHeader2.mScale = ScaleVector;
         summaryHeader2.mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, (212f + summaryHeader2.mHeight * 0.5f) * Scale);
         summaryContent[0].mScale = ScaleVector;

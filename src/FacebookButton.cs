@@ -1,8 +1,9 @@
 using UnityEngine;
+using System.Collections;
 
 public class FacebookButton : MonoBehaviour
 {
-	void onGUIUp(iPhoneTouch pTouch)
+	IEnumerator onGUIUp(iPhoneTouch pTouch)
 	{
 		Debug.Log("Facebook button clicked (Android mode).");
 		
@@ -12,10 +13,12 @@ public class FacebookButton : MonoBehaviour
 		
 		string[] permissions = new string[] { "publish_stream", "offline_access", "publish_actions" };
 
-		// login to Facebook with the given permissions
+		// login to Facebook with the given permissions; the dialog answers on a later frame
 		FacebookAndroid.showLoginDialog (permissions);
 		
-		if (FacebookAndroid.isSessionValid())
+		while (!FacebookAndroid.isSessionValid())
+			yield return null;
+		
 		{
 			string url = "http://www.facebook.com/ExampleGameStudio?sk=app_YOUR_FACEBOOK_APP_ID";
 			string descr = System.String.Format("Night Ride: I just scored {0} points",GameData.Current.HighScore);

@@ -555,6 +555,8 @@ public class GameGui : BaseGui
 		UnityEngine.Debug.Log("Showing Achievement: " + achiv.ToString());
 		
 		Achievement ach = AchievementManager.GetAchievement(achiv);
+		// A newer notice takes the quads over from one still showing.
+		StopCoroutine("ProcessShowAchievement");
 		StartCoroutine("ProcessShowAchievement", ach);
 	}
 	

@@ -52,9 +52,9 @@ public class GameManager : MonoBehaviour {
 
 	private IEnumerator PowerupTTL() {
 		while (true) {
-			// WaitForSeconds uses scaled time, so while paused (timeScale 0) these loops stop
+			// Every frame adds its own scaled time, so while paused (timeScale 0) this stops
 			// advancing.
-			yield return new WaitForSeconds(Time.deltaTime);
+			yield return null;
 			GameContext.Current.timeSincePowerup+=Time.deltaTime;
 		}
 	}

@@ -28,7 +28,7 @@ public class SlidingElectricWall : BaseElectricWall
         orbs[1].SetState(true);
         
         // The start position spans the same ±10.9875 range that the slider bounces within.
-        myTransform.localPosition = new Vector3(UnityEngine.Random.Range(-10.9875f, 10.9875f), 0f, 0f);
+        slider.localPosition = new Vector3(UnityEngine.Random.Range(-10.9875f, 10.9875f), 0f, 0f);
         
         dir = UnityEngine.Random.Range(-1, 1);
         if (dir == 0)

@@ -180,10 +180,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo method = Engine.Find(GetType(), methodName, value != null);
-            Coroutine c = new Coroutine { owner = this, methodName = methodName, routine = (IEnumerator)method.Invoke(this, value == null ? null : new[] { value }) };
-            Engine.coroutines.Add(c);
-            Engine.Step(c);
-            return c;
+            return Engine.Start(this, methodName, (IEnumerator)method.Invoke(this, value == null ? null : new[] { value }));
         }
 
         public void StopCoroutine(string methodName)
@@ -306,6 +303,14 @@ namespace UnityEngine
             }
         }
 
+        internal static Coroutine Start(MonoBehaviour owner, string methodName, IEnumerator routine)
+        {
+            Coroutine c = new Coroutine { owner = owner, methodName = methodName, routine = routine };
+            coroutines.Add(c);
+            Step(c);
+            return c;
+        }
+
         internal static void Step(Coroutine c)
         {
             try
@@ -346,14 +351,18 @@ namespace UnityEngine
             return found;
         }
 
-        /// <summary>Calls the named method if the script has one; a throw is logged and play goes on.</summary>
+        /// <summary>
+        /// Calls the named method if the script has one, and runs it as a coroutine where it is one;
+        /// a throw is logged and play goes on.
+        /// </summary>
         internal static bool Send(MonoBehaviour b, string name, object value)
         {
             MethodInfo m = Find(b.GetType(), name, value != null);
             if (m == null) return false;
             try
             {
-                m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value });
+                IEnumerator routine = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator;
+                if (routine != null) Start(b, name, routine);
             }
             catch (TargetInvocationException e)
             {

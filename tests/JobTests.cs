@@ -45,6 +45,7 @@ public class JobTests : GameTest
         Load("MainMenuScene");
         Run("tap 480 800");
         Assert.True(Logged("Facebook login asked for: publish_stream"));
+        Run("wait 0.1");
         Assert.True(Logged("I just scored 1234 points"));
     }
 
@@ -166,6 +167,8 @@ public class JobTests : GameTest
         Assert.True(Bike.bikeBodyTransform.GetChild(0).localPosition.y > frame.y + 1);
         Run("wait 2.5");
         Assert.Equal("EndGameScene", Engine.SceneName);
+        Load("GameScene");
+        Assert.NotEqual(0f, Ahead(ObstacleType.SlidingEW, 100).GetComponent<SlidingElectricWall>().slider.localPosition.x);
     }
 
     [Fact]
