@@ -176,11 +176,11 @@ public class WorldBuilder : MonoBehaviour
         {
             // A building is dropped only when a point one spacing ahead of it has left the bottom
             // of the screen.
-            Vector3 inFrontOfCbuildingerapos = building.position;
+            Vector3 inFrontOfBuildingPos = building.position;
             
-            inFrontOfCbuildingerapos.z += BUILDINGS_SPACING;
+            inFrontOfBuildingPos.z += BUILDINGS_SPACING;
             
-            Vector3 screenPos = gameCamera.WorldToScreenPoint(inFrontOfCbuildingerapos);
+            Vector3 screenPos = gameCamera.WorldToScreenPoint(inFrontOfBuildingPos);
             if (screenPos.y < 0)
             {
                 buildingsToBeRemoved.Add(building);
