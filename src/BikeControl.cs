@@ -248,13 +248,13 @@ public class BikeControl : MonoBehaviour
         {
             var position = bodyTransform.position.x;
 
-            // ±2.775 are the split points used to pick the left, centre or right lane bounds.
-            if (position < -2.775f)
+            // ±LANE_EDGE are the split points used to pick the left, centre or right lane bounds.
+            if (position < -GameSettings.LANE_EDGE)
             {
                 positionMin = LANE_LEFT_MIN;
                 positionMax = LANE_LEFT_MAX;
             }
-            else if (position < 2.775f)
+            else if (position < GameSettings.LANE_EDGE)
             {
                 positionMin = LANE_CENTER_MIN;
                 positionMax = LANE_CENTER_MAX;
@@ -907,9 +907,10 @@ public class BikeControl : MonoBehaviour
 
         tmpPosition = body.position;
 
-        // The ±10.9875 limits and the wall delays stop the bike from pushing sideways into a wall.
+        // The ±LANE2_CENTER limits and the wall delays stop the bike from pushing sideways into a
+        // wall.
         // SetWallLeft and SetWallRight block that side for HIT_WALL_TIME.
-        if (playerAction.MoveDirection == PlayerMoveDirection.MoveLeft && tmpPosition.x > -10.9875f &&
+        if (playerAction.MoveDirection == PlayerMoveDirection.MoveLeft && tmpPosition.x > -GameSettings.LANE2_CENTER &&
             wallOnLeftDelay < 0f)
         {
             increment = velocityModifier*BIKE_VELOCITY_SIDE*Time.deltaTime;
@@ -926,7 +927,7 @@ public class BikeControl : MonoBehaviour
                 playerAction.NextLocation--;
             }
         }
-        else if (playerAction.MoveDirection == PlayerMoveDirection.MoveRight && tmpPosition.x < 10.9875f &&
+        else if (playerAction.MoveDirection == PlayerMoveDirection.MoveRight && tmpPosition.x < GameSettings.LANE2_CENTER &&
                  wallOnRightDelay < 0f)
         {
             increment = velocityModifier*BIKE_VELOCITY_SIDE*Time.deltaTime;

@@ -45,9 +45,9 @@ public class CameraControl : MonoBehaviour {
 			// The intro offset shrinks linearly from 6 to 0 over 3 s. For example, 1.5 s into play
 			// gives 1.5 * 6 / 3 = 3. After 3 s it is clamped at 0.
 			introOffset = Mathf.Clamp(( introDuration * INTRO_DISTANCE ) / INTRO_DURATION ,0,INTRO_DISTANCE);
-			// Scales bike x by 5.5125 / 10.9875. A bike at the outer lane centre (10.9875) puts
-			// the camera at 5.5125, which matches CAMERA_X_LIMIT.
-			newX=5.5125f*bike.position.x/10.9875f;
+			// Scales bike x by CAMERA_X_LIMIT / LANE2_CENTER, so a bike at the outer lane centre
+			// puts the camera at CAMERA_X_LIMIT.
+			newX=GameSettings.CAMERA_X_LIMIT*bike.position.x/GameSettings.LANE2_CENTER;
 			currentDistance=myCameraTransform.position.y-bike.position.y;
 			myCameraTransform.position= new Vector3(newX,
 			                                     	myCameraTransform.position.y,

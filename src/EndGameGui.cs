@@ -104,12 +104,12 @@ public class EndGameGui : BaseGui {
         int score = GameContext.Current.TotalScore;
         // Counts the score up from 0 over 0.5 seconds. For example, at ttl 0.25 with a score of
         // 1000 it shows 000500, and Min caps the last frame at the full score.
-        while (ttl < 0.5f) {
+        while (ttl < SCORE_ANIMATION_DURATION) {
             // Waiting for one frame's deltaTime is roughly a frame, and ttl adds up the real
             // elapsed time.
             yield return new UnityEngine.WaitForSeconds(UnityEngine.Time.deltaTime);
             ttl += UnityEngine.Time.deltaTime;
-            gameText.txtSummaryScore.Text = string.Format("SCORE: {0:000000}", UnityEngine.Mathf.Min(ttl, 0.5f) * score / 0.5f);
+            gameText.txtSummaryScore.Text = string.Format("SCORE: {0:000000}", UnityEngine.Mathf.Min(ttl, SCORE_ANIMATION_DURATION) * score / SCORE_ANIMATION_DURATION);
         }
         yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
         int time = UnityEngine.Mathf.RoundToInt(GameContext.Current.gameDuration);

@@ -76,7 +76,7 @@ public class GameGui : BaseGui
 	private int ammoCount;
 	
 	private GuiMessage currentMessage;
-	private int numberOfAchievements = 3;
+	private int numberOfAchievements = GameSettings.NO_OF_ACHIEV_IN_MENU;
     #endregion
 
 	/// <summary>
@@ -295,9 +295,9 @@ public class GameGui : BaseGui
 		
 		// At most three missions are shown; fewer if fewer are available, and the rest stay
 		// hidden.
-		numberOfAchievements = Mathf.Min(all.Count, 3);
+		numberOfAchievements = Mathf.Min(all.Count, GameSettings.NO_OF_ACHIEV_IN_MENU);
 		
-        for (int i = 0; i < 3; ++i)
+        for (int i = 0; i < GameSettings.NO_OF_ACHIEV_IN_MENU; ++i)
 		{
 			menuMissionIcons[i].mVisible = false;
 			menuMissionStars[i].mVisible = false;
@@ -326,8 +326,8 @@ public class GameGui : BaseGui
         UnityEngine.Debug.Log("Configuring Achievements");
         ArrayList all = AchievementManager.SortedAvailableAchievements;
 
-        numberOfAchievements = Mathf.Min(all.Count, 3);
-        for (int i = 0; i < 3; ++i)
+        numberOfAchievements = Mathf.Min(all.Count, GameSettings.NO_OF_ACHIEV_IN_MENU);
+        for (int i = 0; i < GameSettings.NO_OF_ACHIEV_IN_MENU; ++i)
         {
             menuMissionIcons[i].Visible = false;
             menuMissionStars[i].Visible = false;

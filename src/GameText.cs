@@ -41,7 +41,7 @@ public class GameText : BaseGui
 		txtAchievement.Text = "Test Text for\nyour Achievement";
 		
 		ArrayList achievements = AchievementManager.SortedAvailableAchievements;
-		int numberOfActiveAchievements = Mathf.Min(achievements.Count, 3);
+		int numberOfActiveAchievements = Mathf.Min(achievements.Count, GameSettings.NO_OF_ACHIEV_IN_MENU);
 		
 		// Uses the same cap of three as the pause menu so each text lines up with its mission
 		// icon.

@@ -11,7 +11,7 @@ public class LongElectricWall : BaseElectricWall
     {
         // resize the collider box to be large enough to cover the number of the electric walls
         boxCollider = GetComponent<BoxCollider>();
-        boxCollider.center = new Vector3(-2.775f, 1, 3.0f * numberOfElectricWalls);
+        boxCollider.center = new Vector3(-GameSettings.LANE_EDGE, 1, 3.0f * numberOfElectricWalls);
         boxCollider.size = new Vector3(1, 2, 6.0f * numberOfElectricWalls);
 
         // initialize the orb and arc transform arrays

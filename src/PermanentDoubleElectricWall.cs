@@ -23,7 +23,7 @@ public class PermanentDoubleElectricWall : BaseElectricWall
         }
         
         arkTransforms[0].localPosition = Vector3.zero;
-        arkTransforms[1].localPosition = new Vector3(-5.5125f, 0, 0);
+        arkTransforms[1].localPosition = new Vector3(-GameSettings.LANE1_CENTER, 0, 0);
         
         for (int i = 0; i < 3; i++)
         {

@@ -27,8 +27,8 @@ public class SlidingElectricWall : BaseElectricWall
         orbTransforms[1].localPosition = new Vector3(2.6f, 0f, 0f);
         orbs[1].SetState(true);
         
-        // The start position spans the same ±10.9875 range that the slider bounces within.
-        slider.localPosition = new Vector3(UnityEngine.Random.Range(-10.9875f, 10.9875f), 0f, 0f);
+        // The start position spans the same ±LANE2_CENTER range that the slider bounces within.
+        slider.localPosition = new Vector3(UnityEngine.Random.Range(-GameSettings.LANE2_CENTER, GameSettings.LANE2_CENTER), 0f, 0f);
         
         dir = UnityEngine.Random.Range(-1, 1);
         if (dir == 0)
@@ -50,7 +50,7 @@ public class SlidingElectricWall : BaseElectricWall
         // movement until it is over.
         if (dir > 0)
         {
-            if (slider.localPosition.x > 10.9875f)
+            if (slider.localPosition.x > GameSettings.LANE2_CENTER)
             {
                 // change direction to negative
                 dir = -1;
@@ -60,7 +60,7 @@ public class SlidingElectricWall : BaseElectricWall
         
         if (dir < 0)
         {
-            if (slider.localPosition.x < -10.9875f)
+            if (slider.localPosition.x < -GameSettings.LANE2_CENTER)
             {
                 // change direction to positive
                 dir = 1;

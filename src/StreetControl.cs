@@ -55,7 +55,7 @@ public class StreetControl : MonoBehaviour {
 	}
 
 	private void AddObstacle(StreetTemplateItem templateItem) {
-		Vector3 localPosition = new Vector3(templateItem.PosX * 5.5125f, 0f, 33*1f - templateItem.PosY*6);
+		Vector3 localPosition = new Vector3(templateItem.PosX * GameSettings.LANE1_CENTER, 0f, 33*1f - templateItem.PosY*6);
 		AddObstacle(templateItem.Obstacle, localPosition);
 	}
 
