@@ -1,9 +1,9 @@
-public class AcceleratorArrow : UnityEngine.MonoBehaviour {
-    public UnityEngine.Renderer arrowOn;
-    public UnityEngine.Renderer arrowOff;
+using UnityEngine;
+
+public class AcceleratorArrow : MonoBehaviour {
+    public Renderer arrowOn;
+    public Renderer arrowOff;
     private bool isOn;
-    public AcceleratorArrow() {
-    }
     public void Init() {
         arrowOn.enabled = isOn;
         arrowOff.enabled = !isOn;

@@ -1,23 +1,23 @@
+using UnityEngine;
+
 /// <summary>
 /// Shared screen setup: picks a scale step from the screen width, sets the margins, and then calls
 /// the subclass hooks.
 /// </summary>
-public class BaseGui : UnityEngine.MonoBehaviour {
+public class BaseGui : MonoBehaviour {
     private const float MARGIN = 32f;
     public GUIQuadObj background;
     public GUIManager guiManager;
-    public UnityEngine.Font[] fonts050;
-    public UnityEngine.Font[] fonts075;
-    public UnityEngine.Font[] fonts100;
+    public Font[] fonts050;
+    public Font[] fonts075;
+    public Font[] fonts100;
     private float _lowerLimit = 50f;
     private float _rightLimit = 32f;
     private float _leftLimit = 32f;
     private float _scale = 1f;
     private float _iPhoneScale = 1f;
-    private UnityEngine.Vector2 _scaleVector = new UnityEngine.Vector2(1f, 1f);
-    private UnityEngine.Vector2 _iPhoneScaleVector = new UnityEngine.Vector2(1f, 1f);
-    public BaseGui() {
-    }
+    private Vector2 _scaleVector = new Vector2(1f, 1f);
+    private Vector2 _iPhoneScaleVector = new Vector2(1f, 1f);
     protected float UpperLimit {
         get {
             // Leaves a 96 scaled pixel band at the top when the game is not the full version; the
@@ -45,18 +45,18 @@ public class BaseGui : UnityEngine.MonoBehaviour {
             return _scale;
         }
     }
-    protected UnityEngine.Vector2 ScaleVector {
+    protected Vector2 ScaleVector {
         get {
             return _scaleVector;
         }
     }
     private void Awake() {
-        if ((UnityEngine.Object)guiManager == (UnityEngine.Object)null) {
-            guiManager = base.GetComponent<GUIManager>();
+        if (guiManager == null) {
+            guiManager = GetComponent<GUIManager>();
         }
-        guiManager.ScreenWidth = UnityEngine.Screen.width;
-        guiManager.ScreenHeight = UnityEngine.Screen.height;
-        UnityEngine.Debug.Log((object)string.Format("Resolution set to {0}x{1}", guiManager.ScreenWidth, guiManager.ScreenHeight));
+        guiManager.ScreenWidth = Screen.width;
+        guiManager.ScreenHeight = Screen.height;
+        Debug.Log(string.Format("Resolution set to {0}x{1}", guiManager.ScreenWidth, guiManager.ScreenHeight));
         // Three fixed steps: widths up to 320 use 0.5, up to 540 use 0.75, and wider screens use
         // 1. GetFont relies on these exact values.
         if (guiManager.ScreenWidth <= 320) {
@@ -66,23 +66,23 @@ public class BaseGui : UnityEngine.MonoBehaviour {
         } else {
             _scale = 1f;
         }
-        _scaleVector = new UnityEngine.Vector2(_scale, _scale);
-        if ((UnityEngine.Object)background != (UnityEngine.Object)null) {
-            background.mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
+        _scaleVector = new Vector2(_scale, _scale);
+        if (background != null) {
+            background.mLocation = new Vector2(Screen.width / 2f, Screen.height / 2f);
             background.mScale = _scaleVector;
         }
         // The limits are the screen edges minus a 32 pixel scaled margin; for example, at scale
         // 0.75 the margin is 24.
-        _lowerLimit = UnityEngine.Screen.height - MARGIN * _scale;
+        _lowerLimit = Screen.height - MARGIN * _scale;
         _leftLimit = MARGIN * _scale;
-        _rightLimit = UnityEngine.Screen.width - MARGIN * _scale;
+        _rightLimit = Screen.width - MARGIN * _scale;
         // Runs after the scale and limits are set, so subclasses can lay out with them.
         CustomAwake();
     }
     protected virtual void CustomAwake() {
     }
     private void Start() {
-        UnityEngine.AudioListener.volume = 1f;
+        AudioListener.volume = 1f;
         CustomStart();
     }
     protected virtual void CustomStart() {
@@ -92,7 +92,7 @@ public class BaseGui : UnityEngine.MonoBehaviour {
     }
     protected virtual void CustomUpdate() {
     }
-    protected UnityEngine.Font GetFont(int index) {
+    protected Font GetFont(int index) {
         // Exact float comparison is fine here because _scale only ever holds the literals set in
         // Awake; any other value falls through to the half-size fonts.
         if (_scale == 1f) {
@@ -103,8 +103,8 @@ public class BaseGui : UnityEngine.MonoBehaviour {
         }
         return fonts050[index];
     }
-    public static UnityEngine.Color GetRGB(int r, int g, int b) {
+    public static Color GetRGB(int r, int g, int b) {
         // Converts 0–255 channel values to Unity's 0–1 range; for example, 255 becomes 1.0.
-        return new UnityEngine.Color((float)r / 255f, (float)g / 255f, (float)b / 255f);
+        return new Color(r / 255f, g / 255f, b / 255f);
     }
 }

@@ -1,17 +1,17 @@
-public class BaseGuiManagerButton : UnityEngine.MonoBehaviour {
+using UnityEngine;
+
+public class BaseGuiManagerButton : MonoBehaviour {
     private GUIQuadObj myQuadObj;
-    public BaseGuiManagerButton() {
-    }
     private void Start() {
-        myQuadObj = base.GetComponent<GUIQuadObj>();
+        myQuadObj = GetComponent<GUIQuadObj>();
     }
     private void Update() {
-        if (UnityEngine.Input.GetMouseButtonUp(0)) {
-            UnityEngine.Vector2 mousePosition = (UnityEngine.Vector2)UnityEngine.Input.mousePosition;
+        if (Input.GetMouseButtonUp(0)) {
+            Vector2 mousePosition = Input.mousePosition;
             // A rectangle hit-test around the quad's centre, with y flipped because mouse input
             // counts up from the bottom and GUI locations count down from the top. A hit currently
             // does nothing.
-            if (myQuadObj.mEnabled && myQuadObj.mCollider == GUIQuadObj.ColliderType.eColliderRect && mousePosition.x >= myQuadObj.mLocation.x - myQuadObj.mColliderSize.x * myQuadObj.mScale.x && mousePosition.x <= myQuadObj.mLocation.x + myQuadObj.mColliderSize.x * myQuadObj.mScale.x && mousePosition.y >= UnityEngine.Screen.height - myQuadObj.mLocation.y - myQuadObj.mColliderSize.y * myQuadObj.mScale.y && mousePosition.y <= UnityEngine.Screen.height - myQuadObj.mLocation.y + myQuadObj.mColliderSize.y * myQuadObj.mScale.y) {
+            if (myQuadObj.mEnabled && myQuadObj.mCollider == GUIQuadObj.ColliderType.eColliderRect && mousePosition.x >= myQuadObj.mLocation.x - myQuadObj.mColliderSize.x * myQuadObj.mScale.x && mousePosition.x <= myQuadObj.mLocation.x + myQuadObj.mColliderSize.x * myQuadObj.mScale.x && mousePosition.y >= Screen.height - myQuadObj.mLocation.y - myQuadObj.mColliderSize.y * myQuadObj.mScale.y && mousePosition.y <= Screen.height - myQuadObj.mLocation.y + myQuadObj.mColliderSize.y * myQuadObj.mScale.y) {
             }
         }
     }

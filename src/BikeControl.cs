@@ -161,7 +161,7 @@ public class BikeControl : MonoBehaviour
 
         // Each player level adds one percent to the base speed; level 10 gives 1.1. IncreaseSpeed
         // keeps raising it during the run.
-        speedMultiplier = 1 + 0.01f*(float) playerLevel;
+        speedMultiplier = 1 + 0.01f*playerLevel;
     }
 
     private void Start()

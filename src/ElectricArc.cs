@@ -1,20 +1,20 @@
+using UnityEngine;
+
 /// <summary>
 /// Flickers by showing one randomly chosen lightning plane per frame, never the same plane twice in
 /// a row.
 /// </summary>
-public class ElectricArc : UnityEngine.MonoBehaviour {
-    public UnityEngine.Renderer[] lightningPlanes;
+public class ElectricArc : MonoBehaviour {
+    public Renderer[] lightningPlanes;
     public bool lookAtCamera = true;
-    public UnityEngine.Transform holder;
-    private UnityEngine.Transform gameCamera;
+    public Transform holder;
+    private Transform gameCamera;
     private bool isActive;
-    private UnityEngine.Renderer currentLightning;
+    private Renderer currentLightning;
     private float durationOn;
     private float durationOff;
     private int random;
-    private UnityEngine.Renderer tmp;
-    public ElectricArc() {
-    }
+    private Renderer tmp;
     public bool IsActive {
         get {
             return isActive;
@@ -29,11 +29,11 @@ public class ElectricArc : UnityEngine.MonoBehaviour {
         }
     }
     public void Init() {
-        gameCamera = UnityEngine.Camera.mainCamera.transform;
-        foreach (UnityEngine.Renderer plane in lightningPlanes) {
+        gameCamera = Camera.mainCamera.transform;
+        foreach (Renderer plane in lightningPlanes) {
             plane.enabled = false;
         }
-        currentLightning = lightningPlanes[UnityEngine.Random.Range(0, lightningPlanes.Length)];
+        currentLightning = lightningPlanes[Random.Range(0, lightningPlanes.Length)];
     }
     private void Update() {
         if (!isActive) {
@@ -43,7 +43,7 @@ public class ElectricArc : UnityEngine.MonoBehaviour {
         // Retries until it draws a plane other than the current one; with only one plane in
         // lightningPlanes this never ends.
         for (; ; ) {
-            random = UnityEngine.Random.Range(0, lightningPlanes.Length);
+            random = Random.Range(0, lightningPlanes.Length);
             tmp = lightningPlanes[random];
             if (tmp != currentLightning) {
                 currentLightning = tmp;
@@ -54,9 +54,9 @@ public class ElectricArc : UnityEngine.MonoBehaviour {
         if (lookAtCamera) {
             // Aims the holder at the camera's height and depth but keeps its own x, then tilts it
             // 90 degrees so the plane faces the camera.
-            UnityEngine.Vector3 target = new UnityEngine.Vector3(holder.position.x, gameCamera.position.y, gameCamera.position.z);
+            Vector3 target = new Vector3(holder.position.x, gameCamera.position.y, gameCamera.position.z);
             holder.LookAt(target);
-            holder.Rotate(UnityEngine.Vector3.right * 90f);
+            holder.Rotate(Vector3.right * 90f);
         }
     }
 }

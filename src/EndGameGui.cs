@@ -1,3 +1,6 @@
+using UnityEngine;
+using System.Collections;
+
 /// <summary>
 /// End-of-run summary: lays out the panels by screen scale, then reveals the score, the detail
 /// lines and any unlocked achievements one step at a time.
@@ -12,11 +15,9 @@ public class EndGameGui : BaseGui {
     public GUIQuadObj[] summaryAchievements;
     public GUIQuadObj summarySimulationComplete;
     public EndGameText gameText;
-    private static UnityEngine.AudioClip counterSound;
-    private static UnityEngine.AudioClip lineSound;
+    private static AudioClip counterSound;
+    private static AudioClip lineSound;
     private bool didStart;
-    public EndGameGui() {
-    }
     /// <summary>
     /// Tears down the per-run singletons when the summary scene is left, so the next scene starts
     /// with fresh state.
@@ -28,33 +29,33 @@ public class EndGameGui : BaseGui {
     }
     protected override void CustomAwake() {
         base.CustomAwake();
-        if ((UnityEngine.Object)counterSound == (UnityEngine.Object)null) {
-            counterSound = (UnityEngine.AudioClip)(object)UnityEngine.Resources.Load("ScoreCounter");
+        if (counterSound == null) {
+            counterSound = (AudioClip)Resources.Load("ScoreCounter");
         }
-        if ((UnityEngine.Object)lineSound == (UnityEngine.Object)null) {
-            lineSound = (UnityEngine.AudioClip)(object)UnityEngine.Resources.Load("ScoreClick");
+        if (lineSound == null) {
+            lineSound = (AudioClip)Resources.Load("ScoreClick");
         }
-        UnityEngine.Debug.Log((object)"Creating End Game GUI");
+        Debug.Log("Creating End Game GUI");
         summarySimulationComplete.mScale = ScaleVector;
         // Each panel's location is its centre, so half the height is added to put its top edge at
         // the top limit.
-        summarySimulationComplete.mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, UpperLimit + summarySimulationComplete.mHeight * 0.5f * Scale);
+        summarySimulationComplete.mLocation = new Vector2(Screen.width * 0.5f, UpperLimit + summarySimulationComplete.mHeight * 0.5f * Scale);
         summaryHeader2.mScale = ScaleVector;
-        summaryHeader2.mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, (212f + summaryHeader2.mHeight * 0.5f) * Scale);
+        summaryHeader2.mLocation = new Vector2(Screen.width * 0.5f, (212f + summaryHeader2.mHeight * 0.5f) * Scale);
         summaryContent[0].mScale = ScaleVector;
         // Stacks each content panel directly under the one above: the previous centre plus half
         // its height plus half the new panel's height, all scaled.
-        summaryContent[0].mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, summaryHeader2.mLocation.y + summaryHeader2.mHeight * 0.5f * Scale + summaryContent[0].mHeight * 0.5f * Scale);
+        summaryContent[0].mLocation = new Vector2(Screen.width * 0.5f, summaryHeader2.mLocation.y + summaryHeader2.mHeight * 0.5f * Scale + summaryContent[0].mHeight * 0.5f * Scale);
         for (int i = 1; i < summaryContent.Length; i++) {
             summaryContent[i].mScale = ScaleVector;
-            summaryContent[i].mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, summaryContent[i - 1].mLocation.y + summaryContent[i - 1].mHeight * 0.5f * Scale + summaryContent[i].mHeight * 0.5f * Scale);
+            summaryContent[i].mLocation = new Vector2(Screen.width * 0.5f, summaryContent[i - 1].mLocation.y + summaryContent[i - 1].mHeight * 0.5f * Scale + summaryContent[i].mHeight * 0.5f * Scale);
         }
         summaryQuitButton.mScale = ScaleVector;
         // The buttons sit 96 scaled pixels below the centre of the last content panel. Quit is 132
         // from the left edge, and Retry is 132 in from the right limit.
-        summaryQuitButton.mLocation = new UnityEngine.Vector2(132f * Scale, summaryContent[summaryContent.Length - 1].mLocation.y + 96f * Scale);
+        summaryQuitButton.mLocation = new Vector2(132f * Scale, summaryContent[summaryContent.Length - 1].mLocation.y + 96f * Scale);
         summaryRetryButton.mScale = ScaleVector;
-        summaryRetryButton.mLocation = new UnityEngine.Vector2(RightLimit - 132f * Scale, summaryQuitButton.mLocation.y);
+        summaryRetryButton.mLocation = new Vector2(RightLimit - 132f * Scale, summaryQuitButton.mLocation.y);
         // Achievement icons start hidden; the animation reveals only as many as there are unlocks.
         foreach (GUIQuadObj achievementQuad in summaryAchievements) {
             achievementQuad.mScale = ScaleVector;
@@ -62,11 +63,11 @@ public class EndGameGui : BaseGui {
         }
         // Five icons in a row centred on index 2, each placed one scaled width from its neighbour.
         // The array needs at least five entries.
-        summaryAchievements[2].mLocation = new UnityEngine.Vector2(UnityEngine.Screen.width * 0.5f, summaryHeader2.mLocation.y + 480f * Scale);
-        summaryAchievements[1].mLocation = new UnityEngine.Vector2(summaryAchievements[2].mLocation.x - summaryAchievements[1].mWidth * Scale, summaryAchievements[2].mLocation.y);
-        summaryAchievements[0].mLocation = new UnityEngine.Vector2(summaryAchievements[1].mLocation.x - summaryAchievements[0].mWidth * Scale, summaryAchievements[2].mLocation.y);
-        summaryAchievements[3].mLocation = new UnityEngine.Vector2(summaryAchievements[2].mLocation.x + summaryAchievements[3].mWidth * Scale, summaryAchievements[2].mLocation.y);
-        summaryAchievements[4].mLocation = new UnityEngine.Vector2(summaryAchievements[3].mLocation.x + summaryAchievements[4].mWidth * Scale, summaryAchievements[2].mLocation.y);
+        summaryAchievements[2].mLocation = new Vector2(Screen.width * 0.5f, summaryHeader2.mLocation.y + 480f * Scale);
+        summaryAchievements[1].mLocation = new Vector2(summaryAchievements[2].mLocation.x - summaryAchievements[1].mWidth * Scale, summaryAchievements[2].mLocation.y);
+        summaryAchievements[0].mLocation = new Vector2(summaryAchievements[1].mLocation.x - summaryAchievements[0].mWidth * Scale, summaryAchievements[2].mLocation.y);
+        summaryAchievements[3].mLocation = new Vector2(summaryAchievements[2].mLocation.x + summaryAchievements[3].mWidth * Scale, summaryAchievements[2].mLocation.y);
+        summaryAchievements[4].mLocation = new Vector2(summaryAchievements[3].mLocation.x + summaryAchievements[4].mWidth * Scale, summaryAchievements[2].mLocation.y);
     }
     protected override void CustomUpdate() {
         base.CustomUpdate();
@@ -74,31 +75,31 @@ public class EndGameGui : BaseGui {
         // Start has already created the text objects.
         if (!didStart) {
             didStart = true;
-            base.StartCoroutine("ShowStatisticsAnimation");
+            StartCoroutine("ShowStatisticsAnimation");
         }
         // Android back (Escape) acts as Retry and Menu acts as Quit, matching the on-screen
         // buttons, including the high-score detour.
-        if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android) {
-            if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Escape) || UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Menu)) {
+        if (Application.platform == RuntimePlatform.Android) {
+            if (Input.GetKeyUp(KeyCode.Escape) || Input.GetKeyUp(KeyCode.Menu)) {
                 if (GameData.Current.HasJustImprovedHighScore) {
                     // Records whether the player chose to restart, so the high-score scene can
                     // continue to the right place afterwards.
-                    GameData.SummaryDidRestart = UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Escape);
-                    UnityEngine.Application.LoadLevel("HighScoreScene");
-                } else if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Escape)) {
-                    UnityEngine.Application.LoadLevel("GameScene");
-                } else if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Menu)) {
-                    UnityEngine.Application.LoadLevel("MainMenuScene");
+                    GameData.SummaryDidRestart = Input.GetKeyUp(KeyCode.Escape);
+                    Application.LoadLevel("HighScoreScene");
+                } else if (Input.GetKeyUp(KeyCode.Escape)) {
+                    Application.LoadLevel("GameScene");
+                } else if (Input.GetKeyUp(KeyCode.Menu)) {
+                    Application.LoadLevel("MainMenuScene");
                 }
             }
         }
     }
-    private System.Collections.IEnumerator ShowStatisticsAnimation() {
+    private IEnumerator ShowStatisticsAnimation() {
         gameText.txtSummaryScore.Enabled = true;
         gameText.txtLevel.Enabled = true;
         gameText.txtSummaryLeft.Enabled = true;
         gameText.txtSummaryRight.Enabled = true;
-        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        yield return new WaitForSeconds(DETAILS_DELAY);
         AudioManager.PlayClip(counterSound);
         float ttl = 0f;
         int score = GameContext.Current.TotalScore;
@@ -107,77 +108,74 @@ public class EndGameGui : BaseGui {
         while (ttl < SCORE_ANIMATION_DURATION) {
             // Waiting for one frame's deltaTime is roughly a frame, and ttl adds up the real
             // elapsed time.
-            yield return new UnityEngine.WaitForSeconds(UnityEngine.Time.deltaTime);
-            ttl += UnityEngine.Time.deltaTime;
-            gameText.txtSummaryScore.Text = string.Format("SCORE: {0:000000}", UnityEngine.Mathf.Min(ttl, SCORE_ANIMATION_DURATION) * score / SCORE_ANIMATION_DURATION);
+            yield return new WaitForSeconds(Time.deltaTime);
+            ttl += Time.deltaTime;
+            gameText.txtSummaryScore.Text = string.Format("SCORE: {0:000000}", Mathf.Min(ttl, SCORE_ANIMATION_DURATION) * score / SCORE_ANIMATION_DURATION);
         }
-        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
-        int time = UnityEngine.Mathf.RoundToInt(GameContext.Current.gameDuration);
+        yield return new WaitForSeconds(DETAILS_DELAY);
+        int time = Mathf.RoundToInt(GameContext.Current.gameDuration);
         string text1 = "simulation time:";
         string text2 = GameData.FormatTime(time);
         gameText.txtSummaryLeft.Text = text1;
         gameText.txtSummaryRight.Text = text2;
         PlaySound();
-        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        yield return new WaitForSeconds(DETAILS_DELAY);
         // Each step appends one label and its value to the left and right columns, and both keep
         // the same line breaks so they stay lined up.
-        text1 += string.Format("\n\n{0} m covered:", UnityEngine.Mathf.RoundToInt((float)GameContext.Current.Distance));
+        text1 += string.Format("\n\n{0} m covered:", Mathf.RoundToInt(GameContext.Current.Distance));
         text2 = text2 + "\n\n" + GameContext.Current.DistanceTraveledScore;
         gameText.txtSummaryLeft.Text = text1;
         gameText.txtSummaryRight.Text = text2;
         PlaySound();
-        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        yield return new WaitForSeconds(DETAILS_DELAY);
         text1 += string.Format("\n{0} protons collected:", GameContext.Current.ProtonsCollected);
         text2 = text2 + "\n" + GameContext.Current.GetProtonsScore();
         gameText.txtSummaryLeft.Text = text1;
         gameText.txtSummaryRight.Text = text2;
         PlaySound();
-        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        yield return new WaitForSeconds(DETAILS_DELAY);
         text1 += string.Format("\n{0} atoms collected:", GameContext.Current.AtomsCollected);
         text2 = text2 + "\n" + GameContext.Current.GetAtomsScore();
         gameText.txtSummaryLeft.Text = text1;
         gameText.txtSummaryRight.Text = text2;
         PlaySound();
-        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        yield return new WaitForSeconds(DETAILS_DELAY);
         text1 += string.Format("\n{0} power-ups collected:", GameContext.Current.PowerupsCollected);
         text2 = text2 + "\n" + GameContext.Current.GetPowerupScore();
         gameText.txtSummaryLeft.Text = text1;
         gameText.txtSummaryRight.Text = text2;
         PlaySound();
-        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        yield return new WaitForSeconds(DETAILS_DELAY);
         text1 += string.Format("\n{0} accelerators passed:", GameContext.Current.AcceleratorsUsed);
         text2 = text2 + "\n" + GameContext.Current.GetAcceleratorScore();
         gameText.txtSummaryLeft.Text = text1;
         gameText.txtSummaryRight.Text = text2;
         PlaySound();
-        yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+        yield return new WaitForSeconds(DETAILS_DELAY);
         text1 += string.Format("\n{0}% level multiplier:", GameData.Current.GetPlayerScoreModifierAsInt());
         text2 = text2 + "\n" + GameContext.Current.MultiplierScore;
         gameText.txtSummaryLeft.Text = text1;
         gameText.txtSummaryRight.Text = text2;
         PlaySound();
         if (GameContext.Current.collectedAchievements.Count > 0) {
-            yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+            yield return new WaitForSeconds(DETAILS_DELAY);
             gameText.txtSummaryAchievements.Enabled = true;
             // Each unlocked achievement raised the level by one, so the count is subtracted to get
             // the level before this run, then stepped back up once per icon shown.
             int oldLevel = GameData.Current.GetPlayerLevel() - GameContext.Current.collectedAchievements.Count;
             // There are only five icon slots, so extra achievements get no icon and don't advance
             // the displayed level.
-            int count = UnityEngine.Mathf.Min(5, GameContext.Current.collectedAchievements.Count);
+            int count = Mathf.Min(5, GameContext.Current.collectedAchievements.Count);
             int i = 0;
             while (i < count) {
-                yield return new UnityEngine.WaitForSeconds(DETAILS_DELAY);
+                yield return new WaitForSeconds(DETAILS_DELAY);
                 GUIQuadObj o = summaryAchievements[i];
-                AchievementType t = (AchievementType)(int)GameContext.Current.collectedAchievements[i];
+                AchievementType t = (AchievementType)GameContext.Current.collectedAchievements[i];
                 Achievement ach = AchievementManager.GetAchievement(t);
                 o.Visible = true;
                 o.UV = ach.IconPosition;
-                GUITextObj levelText = gameText.txtLevel;
-                string levelFormat = "level: {0:00}";
-                int newLevel;
-                oldLevel = newLevel = oldLevel + 1;
-                levelText.Text = string.Format(levelFormat, newLevel);
+                oldLevel++;
+                gameText.txtLevel.Text = string.Format("level: {0:00}", oldLevel);
                 i++;
             }
         }

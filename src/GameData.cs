@@ -152,7 +152,7 @@ public class GameData {
 	public float GetPlayerScoreModifier()
 	{
 		// Level 5 gives 0.5, and the full version adds 0.5 for a total of 1.0.
-		float modifier = (float)GetPlayerLevel() * 0.1f;
+		float modifier = GetPlayerLevel() * 0.1f;
 		
 		if(GameSettings.IsFullVersion)
 			modifier += 0.5f;

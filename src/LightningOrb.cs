@@ -1,11 +1,11 @@
-public class LightningOrb : UnityEngine.MonoBehaviour {
-    public UnityEngine.Renderer orbOn;
-    public UnityEngine.Renderer orbOff;
-    public UnityEngine.Renderer[] glow;
-    public UnityEngine.ParticleEmitter myParticleEmitter;
+using UnityEngine;
+
+public class LightningOrb : MonoBehaviour {
+    public Renderer orbOn;
+    public Renderer orbOff;
+    public Renderer[] glow;
+    public ParticleEmitter myParticleEmitter;
     private bool isOn;
-    public LightningOrb() {
-    }
     /// <summary>
     /// The on and off orb renderers always show opposite states, and the glow follows the on state.
     /// </summary>
@@ -13,7 +13,7 @@ public class LightningOrb : UnityEngine.MonoBehaviour {
         isOn = value;
         orbOn.enabled = isOn;
         orbOff.enabled = !isOn;
-        foreach (UnityEngine.Renderer glowRenderer in glow) {
+        foreach (Renderer glowRenderer in glow) {
             glowRenderer.enabled = isOn;
         }
     }

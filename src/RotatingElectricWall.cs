@@ -36,7 +36,7 @@ public class RotatingElectricWall : BaseElectricWall
     
     protected override void CustomUpdate()
     {
-        pivotTransform.Rotate((float)dir * SPEED * Time.deltaTime);
+        pivotTransform.Rotate(dir * SPEED * Time.deltaTime);
         // Resets the outer orb's world rotation every frame so it does not spin along with the
         // pivot.
         orbTransforms[1].eulerAngles = Vector3.zero;

@@ -44,7 +44,7 @@ public class SlidingElectricWall : BaseElectricWall
             return; 
         }
         
-        slider.Translate(SPEED * Time.deltaTime * (float)dir);
+        slider.Translate(SPEED * Time.deltaTime * dir);
         
         // The direction flips only once the slider has passed the edge, and the pause stops
         // movement until it is over.

@@ -79,6 +79,6 @@ public class StreetControl : MonoBehaviour {
 
 	private float RandomPosX() {
 		int rnd = Random.Range (-1, 2);
-		return (float)rnd * 6.0f;
+		return rnd * 6.0f;
 	}
 }

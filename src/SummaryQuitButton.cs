@@ -1,7 +1,7 @@
-public class SummaryQuitButton : UnityEngine.MonoBehaviour {
+using UnityEngine;
+
+public class SummaryQuitButton : MonoBehaviour {
     public bool isRestart;
-    public SummaryQuitButton() {
-    }
     /// <summary>
     /// Quit and Retry share this handler. When a new high score was set, the high-score scene comes
     /// first and receives the choice.
@@ -9,11 +9,11 @@ public class SummaryQuitButton : UnityEngine.MonoBehaviour {
     private void onGUIUp(iPhoneTouch pTouch) {
         if (GameData.Current.HasJustImprovedHighScore) {
             GameData.SummaryDidRestart = isRestart;
-            UnityEngine.Application.LoadLevel("HighScoreScene");
+            Application.LoadLevel("HighScoreScene");
         } else if (isRestart) {
-            UnityEngine.Application.LoadLevel("GameScene");
+            Application.LoadLevel("GameScene");
         } else {
-            UnityEngine.Application.LoadLevel("MainMenuScene");
+            Application.LoadLevel("MainMenuScene");
         }
     }
 }
