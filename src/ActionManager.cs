@@ -159,8 +159,8 @@ public class ActionManager
         // The power-up is applied before counting, so if Powerup throws, neither count changes.
         GameContext.Current.Bike.Powerup();
 
-        // The shown code only ever increments this count. Once it is above 0, the
-        // SessionNoPoweupPoints tiers cannot unlock until it is back at 0.
+        // This count only goes up during a game. Once it is above 0, the SessionNoPoweupPoints
+        // tiers cannot unlock until a new game starts it at 0 again.
         GameContext.Current.PowerupsCollected += 1;
         data.TotalPowerUpsCollected += 1;
     }

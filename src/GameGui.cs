@@ -321,7 +321,7 @@ public class GameGui : BaseGui
     /// Same layout as ConfigureAchievements but through the property setters, rerun each time the
     /// menu opens, with the mission texts and the level.
     /// </summary>
-    private void ConfigureAchievements2()
+    private void RefreshAchievements()
     {
         UnityEngine.Debug.Log("Configuring Achievements");
         ArrayList all = AchievementManager.SortedAvailableAchievements;
@@ -650,6 +650,6 @@ public class GameGui : BaseGui
 
         // Mission icons, texts and the level are recomputed on each open so they reflect the
         // current achievements.
-        if (state) ConfigureAchievements2();
+        if (state) RefreshAchievements();
     }
 }

@@ -25,8 +25,7 @@ public class GameText : BaseGui
 		
 		txtScore = guiManager.ptrTextMgr.GetGUIText(gameObject.layer);
         txtScore.SetFormat(GetFont(0), TextAlignment.Right, TextAnchor.UpperRight);
-		// Clearing the material before setting text makes it build on the first Text assignment,
-		// as the original note says.
+		// Clearing the material before setting text makes it build on the first Text assignment.
 		txtScore.TextMaterial = null; // txtScore.TextMaterial only initialized w/ T set
 		txtScore.Enabled = true;
 		txtScore.Location = clockCenter + new Vector2(32, -9) * Scale;
